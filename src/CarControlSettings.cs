@@ -29,6 +29,9 @@ public class CarControlSettings : MonoBehaviour
 
     public void SteeringControl()
     {
+
+        SetValues(false, true);
+        PlayerPrefs.SetInt("WhichCarControlSelect", 2);
     }
 
     public void TiltControl()

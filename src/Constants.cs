@@ -77,12 +77,11 @@ public static class Constants{
 
 
     /// <summary>
-    /// Score is read from and written to the same "TotalCash" key as cash, so adding score also
-    /// adds cash.
+    /// Score is kept under "TotalPlayerScore", the value the leaderboard submits.
     /// </summary>
     public static int GetTotalScore()
     {
-        return PlayerPrefs.GetInt("TotalCash", 0);
+        return PlayerPrefs.GetInt("TotalPlayerScore", 0);
     }
     public static void SetTotalScore(int val)
     {
@@ -91,6 +90,6 @@ public static class Constants{
         {
             totalscore = 0;
         }
-        PlayerPrefs.SetInt("TotalCash",totalscore);
+        PlayerPrefs.SetInt("TotalPlayerScore",totalscore);
     }
 }

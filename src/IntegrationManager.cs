@@ -55,7 +55,7 @@ public GoogleAnalyticsV4 Analytics;
 
 
 	public void StatusTextChange(string Text){
-
+		StatusTexts.text = Text;
 	}
 
 	//Pop up for NonCosumable Purchase
@@ -109,6 +109,7 @@ public GoogleAnalyticsV4 Analytics;
 
 
 		LoadLaunchNotification();
+		UpdateAdIDs ();
 		//Analytics Work
 		Analytics.androidTrackingCode = AnalyticsID;
 		Analytics.bundleIdentifier = Application.bundleIdentifier;
@@ -119,10 +120,6 @@ public GoogleAnalyticsV4 Analytics;
 
 		StatusTextChange("Start"); 
 
-
-		// Runs after the analytics session has started, so an Analytics ID read from PlayerPrefs
-		// here does not change this session's tracking code.
-		UpdateAdIDs ();
 
 
 				ChartboostSDK.Chartboost.didInitialize += didInitialize;

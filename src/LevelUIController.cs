@@ -10,13 +10,13 @@ public class LevelUIController : MonoBehaviour {
     public GameObject[] stagesArray;
     public GameObject loadingPanel, StoreUI;
     /// <summary>
-    /// This stays at 1 and is never read from GameController, so only the first stage is ever
-    /// opened here.
+    /// The saved progress, read from GameController before the stages are set.
     /// </summary>
     int unlockedLevels =1;
 
     
 	void Start () {
+        unlockedLevels = Singleton<GameController>.Instance.GetUnlockLevels();
         
         StartCoroutine(InstantiateStages());
 
@@ -56,8 +56,9 @@ public class LevelUIController : MonoBehaviour {
 		
     }
 
-    public void Play()
+    public void Play(int stage)
     {
+        Singleton<GameController>.Instance.SelectedLevel = stage;
 
         GameObject go = GameObject.FindGameObjectWithTag("Admob");
         if (go != null)

@@ -99,7 +99,7 @@ public class UIManager : MonoBehaviour
 
 
 
-        if (Input.GetKey(KeyCode.F))
+        if (Input.GetKeyDown(KeyCode.F))
         {
             FireBtn(true);
         }
@@ -395,7 +395,7 @@ public class UIManager : MonoBehaviour
     {
         if (IntegrationManager.Instance != null)
         {
-            IntegrationManager.Instance.ShowStaticAd("Heyzap");
+            IntegrationManager.Instance.ShowStaticAd("Heyzapp");
         }
     }
 }
