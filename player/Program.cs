@@ -42,10 +42,11 @@ public static class Program
             Click(words[1], words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null);
             EngineHost.Frame();
         }
-        else if (words[0] == "key" && words.Length >= 2 && Enum.TryParse(words[1], out key))
+        else if (words[0] == "key" && words.Length >= 2 && Enum.TryParse(words[1], out key)
+            && float.TryParse(words.Length > 2 ? words[2] : "0", NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
         {
             EngineHost.PressKey(key);
-            Wait(words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : EngineHost.Step);
+            Wait(seconds);
             EngineHost.ReleaseKey(key);
             EngineHost.Frame();
         }

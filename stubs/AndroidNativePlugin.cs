@@ -6,28 +6,10 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour
+// The plug-in's singleton base: the T in the scene, or one made on a new object kept across scenes,
+// as the game's own Singleton<T> does.
+public class SA_Singleton<T> : Singleton<T> where T : MonoBehaviour
 {
-    static T found;
-
-    public static T Instance
-    {
-        get
-        {
-            if (found == null)
-            {
-                found = FindObjectOfType<T>();
-                if (found == null)
-                {
-                    GameObject go = new GameObject(typeof(T).Name);
-                    DontDestroyOnLoad(go);
-                    found = go.AddComponent<T>();
-                }
-            }
-            return found;
-        }
-    }
-
     public static T instance { get { return Instance; } }
 }
 
