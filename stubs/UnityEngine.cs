@@ -269,7 +269,7 @@ namespace UnityEngine
 
         internal static void Send(Component c, string methodName, object arg = null)
         {
-            string key = c.GetType().FullName + "." + methodName;
+            string key = c.GetType().FullName + "." + methodName + (arg == null ? "()" : "(arg)");
             MethodInfo method;
             if (!methods.TryGetValue(key, out method))
             {
