@@ -188,6 +188,7 @@ namespace UnityEngine
             return new[] { go }.Concat(go.transform.children.ToList().SelectMany(t => Tree(t.gameObject)));
         }
         internal static IEnumerable<Component> Components() { return SceneObjects().SelectMany(g => g.components.ToList()); }
+        static List<MonoBehaviour> LiveScripts() { return Components().OfType<MonoBehaviour>().Where(mb => mb.gameObject.activeInHierarchy).ToList(); }
 
         /// <summary>Takes an object out of the scene, so that it serves as a prefab.</summary>
         public static GameObject Prefab(GameObject go) { roots.Remove(go); return go; }
@@ -212,7 +213,7 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = Step * Time.timeScale;
             Time.time += Time.deltaTime;
-            List<Component> live = Components().Where(c => c is MonoBehaviour && c.gameObject.activeInHierarchy).ToList();
+            List<MonoBehaviour> live = LiveScripts();
             foreach (MonoBehaviour mb in live)
             {
                 if (!mb.started && mb.enabled && !Dying(mb))
@@ -246,7 +247,7 @@ namespace UnityEngine
 
         public static void ApplicationPause(bool paused)
         {
-            foreach (Component c in Components().Where(c => c is MonoBehaviour && c.gameObject.activeInHierarchy).ToList()) Send(c, "OnApplicationPause", paused);
+            foreach (MonoBehaviour mb in LiveScripts()) Send(mb, "OnApplicationPause", paused);
         }
 
         /// <summary>A fresh start: every object destroyed, no scenes, saved values and time reset.</summary>
