@@ -15,6 +15,10 @@ public class LeaderBoardManager : MonoBehaviour {
 	[HideInInspector]
 	string actionType="connect";
 	void OnEnable() {
+		// Removed first, so enabling again does not add the handlers a second time.
+		GooglePlayConnection.ActionPlayerConnected -= OnPlayerConnected;
+		GooglePlayConnection.ActionPlayerDisconnected -= OnPlayerDisconnected;
+		GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
 		GooglePlayConnection.ActionPlayerConnected += OnPlayerConnected;
 		GooglePlayConnection.ActionPlayerDisconnected += OnPlayerDisconnected;
 		GooglePlayConnection.ActionConnectionResultReceived += ActionConnectionResultReceived;
