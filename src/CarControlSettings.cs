@@ -10,11 +10,11 @@ public class CarControlSettings : MonoBehaviour
 
     public RCCCarControllerV2 carControllerObj;
 
-    UIManager uiManger;
+    UIManager uiManager;
 
     void Start()
     {
-        uiManger = FindObjectOfType<UIManager>();
+        uiManager = FindObjectOfType<UIManager>();
 
     }
 

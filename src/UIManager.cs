@@ -214,8 +214,8 @@ public class UIManager : MonoBehaviour
     {
         // A stored 0 means buttons and any other value means tilt, so a press flips between the
         // two.
-        int currectSelectedControl = PlayerPrefs.GetInt("WhichCarControlSelect", 0);
-        if (currectSelectedControl == 0)
+        int currentSelectedControl = PlayerPrefs.GetInt("WhichCarControlSelect", 0);
+        if (currentSelectedControl == 0)
         {
             PlayerPrefs.SetInt("WhichCarControlSelect", 1);
         }
@@ -228,8 +228,8 @@ public class UIManager : MonoBehaviour
     void ControlSwitching()
     {
         print("Control Switching call ");
-        int currectSelectedControl = PlayerPrefs.GetInt("WhichCarControlSelect", 0);
-        if (currectSelectedControl == 0)
+        int currentSelectedControl = PlayerPrefs.GetInt("WhichCarControlSelect", 0);
+        if (currentSelectedControl == 0)
         {
             ButtonsControl();
         }
