@@ -443,7 +443,7 @@ public GoogleAnalyticsV4 Analytics;
 	}
 	//PopUp CallBack
 	public void callbackPopUp(){
-		var refPopup=Instantiate (PopUp) as GameObject;
+		var refPopup=Instantiate (PopUp);
 		refPopup.GetComponent<PopUp> ().setPopUp("NOT ENOUGH CASH","Buy cash.","Store","StoreButton");
 		// worldPositionStays false keeps the prefab's own local position and scale under the UI
 		// parent.

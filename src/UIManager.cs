@@ -184,8 +184,7 @@ public class UIManager : MonoBehaviour
 
     void MissileCountUI()
     {
-        int tm = Constants.GetTotalMissile();
-        missileCount_txt.text = tm.ToString();
+        missileCount_txt.text = Constants.GetTotalMissile().ToString();
     }
 
     public void CoinParticle()
