@@ -242,7 +242,7 @@ public GoogleAnalyticsV4 Analytics;
 	}
 	public void LogScreen(string ScreenName){
 		Analytics.LogScreen(ScreenName);
-	}//METHOD
+	}
 
 	public void LogEvent(string text){
 
@@ -254,7 +254,7 @@ public GoogleAnalyticsV4 Analytics;
 			Analytics.LogEvent (ev);
 			
 		}
-	}//METHOD
+	}
 
 	public void LogEventWithValue(string text){
 		
